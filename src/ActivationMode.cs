@@ -1,0 +1,5 @@
+public enum ActivationMode
+{
+    OnAwake,
+    OnStart
+}

@@ -1,0 +1,5 @@
+public enum ActivationType
+{
+    Activate,
+    Instantiate
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// The shop column a bonus is listed in.
+/// </summary>
+public enum BonusCategory
+{
+    RivalEnhancer,
+    PlayerEnhancer,
+    CoinEnhancer
+}

@@ -1,0 +1,38 @@
+// Stand-in for the game engine (Unity): the console log.
+using System;
+
+namespace UnityEngine
+{
+    public static class Debug
+    {
+        public static bool isDebugBuild => false;
+
+        /// <summary>
+        /// How many errors were logged since the host's last reset.
+        /// </summary>
+        public static int errorCount { get; internal set; }
+
+        public static void Log(object message)
+        {
+            Console.WriteLine(message);
+        }
+
+        public static void LogWarning(object message)
+        {
+            Console.WriteLine("Warning: " + message);
+        }
+
+        public static void LogError(object message)
+        {
+            errorCount++;
+            Console.WriteLine("Error: " + message);
+        }
+
+        /// <summary>
+        /// There is nothing to draw on.
+        /// </summary>
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color)
+        {
+        }
+    }
+}

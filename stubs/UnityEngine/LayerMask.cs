@@ -1,0 +1,20 @@
+// Stand-in for the game engine (Unity): the project's named layers.
+using System;
+
+namespace UnityEngine
+{
+    public struct LayerMask
+    {
+        private static readonly string[] s_layers = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "Player", "Enemy", "Ghost" };
+
+        public static int NameToLayer(string layerName)
+        {
+            return string.IsNullOrEmpty(layerName) ? -1 : Array.IndexOf(s_layers, layerName);
+        }
+
+        public static string LayerToName(int layer)
+        {
+            return layer >= 0 && layer < s_layers.Length ? s_layers[layer] : "";
+        }
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the game engine (Unity): ParticleSystem, a plain component (no particles are simulated).
+namespace UnityEngine
+{
+    public class ParticleSystem : Component
+    {
+    }
+}
