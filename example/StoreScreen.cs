@@ -23,7 +23,6 @@ public static class StoreScreen
         timeAndCashScript.dailySalaryTextPopup = Kit.Text("DailySalaryPopup", timeAndCash.transform);
         Kit.Set(timeAndCashScript, "bankAccountValueTextGui", bankAccount);
         Kit.Set(timeAndCashScript, "bankAccountValuePopup", bankAccountPopup);
-        timeAndCashScript.currentAgeTextGui = ParamsTerm("CurrentAge", timeAndCash.transform, "Store/CurrentAge");
         Button plusOneYear = Kit.Button("PlusOneYear", timeAndCash.transform, timeAndCashScript.AddOneYear);
         ParamsTerm("PlusOneYearLabel", plusOneYear.transform, "Store/PlusYears").SetParameterValue("YEARS", "1");
         Button plusTenYears = Kit.Button("PlusTenYears", timeAndCash.transform, timeAndCashScript.AddTenYears);
@@ -39,8 +38,11 @@ public static class StoreScreen
         timeLine.m_overallBackground.sizeDelta = new Vector2(400, 60);
         timeLine.m_currentAgeBackground = (RectTransform)Kit.Node("CurrentAgeBackground", timeLineTransform).transform;
         timeLine.m_currentAgeValue = ParamsTerm("AgeValue", timeLineTransform, "Store/CurrentAge");
+        timeAndCashScript.currentAgeTextGui = timeLine.m_currentAgeValue;
         Slider slider = Kit.Node<Slider>("Timeline", timeLineTransform);
         slider.wholeNumbers = true;
+        // The value the scene saved; TimeLineController.Start sets it to 0, which fills the preview.
+        slider.value = 1;
         slider.onValueChanged.AddListener(timeLine.OnSliderValueChanged);
         timeLine.m_slider = slider;
         timeLine.m_sliderValue = Kit.Text("SliderValue", timeLineTransform);
@@ -86,7 +88,8 @@ public static class StoreScreen
         descriptionScript.itemDescription = EmptyTerm("ItemDescription", descriptionTransform);
         descriptionScript.itemPrice = Kit.Text("ItemPrice", descriptionTransform);
         descriptionScript.bankAccountValueTextGui = bankAccount;
-        descriptionScript.buyButton = Kit.Button("Buy", descriptionTransform, descriptionScript.BuyItem);
+        // Hidden until an item is picked: BuyItem needs a selected item.
+        descriptionScript.buyButton = Kit.Button("Buy", descriptionTransform, descriptionScript.BuyItem, false);
         descriptionScript.buyButtonText = Kit.Term("BuyLabel", descriptionScript.buyButton.transform, "Store/Buy").GetComponent<TextMeshProUGUI>();
         Button back = Kit.Button("Back", descriptionTransform, descriptionScript.GoBack);
         Kit.Term("BackLabel", back.transform, "Store/Back");
