@@ -9,6 +9,12 @@ public static class EndScreen
 {
     public static void Build(GameObject p_root)
     {
+        GameObject camera = new GameObject("Main Camera");
+        camera.transform.SetParent(p_root.transform, false);
+        camera.tag = "MainCamera";
+        camera.AddComponent<Camera>();
+        camera.AddComponent<CameraSizeChanger>();
+
         GameObject canvas = Kit.Node("Canvas", p_root.transform);
         Transform canvasTransform = canvas.transform;
 

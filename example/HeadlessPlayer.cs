@@ -167,13 +167,14 @@ public class HeadlessPlayer
     /// <summary>
     /// The first active, enabled component of that type on an object of that name.
     /// </summary>
-    public T Find<T>(string p_name, System.Predicate<T> p_usable = null) where T : Behaviour
+    public T Find<T>(string p_name, System.Predicate<T> p_usable = null) where T : Component
     {
         foreach (GameObject root in EngineHost.Roots)
         {
             foreach (T found in root.GetComponentsInChildren<T>())
             {
-                if (found.name == p_name && found.isActiveAndEnabled && (p_usable == null || p_usable(found)))
+                bool enabled = !(found is Behaviour behaviour) || behaviour.enabled;
+                if (found.name == p_name && enabled && (p_usable == null || p_usable(found)))
                 {
                     return found;
                 }

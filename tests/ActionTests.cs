@@ -1,0 +1,163 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class ActionTests : GameTest
+{
+    private PlayerController Day(Action p_setup = null)
+    {
+        Boot();
+        Do("click NewLife");
+        p_setup?.Invoke();
+        Do("wait 1.5");
+        return Find<PlayerController>("Player");
+    }
+
+    // A day with no coins but those a test drops.
+    private PlayerController CoinlessDay(Action p_setup = null)
+    {
+        return Day(() =>
+        {
+            GameManager.CoinStats.maxCoinPerRow = 0;
+            GameManager.CoinStats.specialCoinNumber = 0;
+            GameManager.CoinStats.specialCoinRainWaves = 0;
+            p_setup?.Invoke();
+        });
+    }
+
+    private static Coin Drop(Vector3 p_at)
+    {
+        Coin coin = PoolingService.Instance.CoinPool.Spawn(p_at, Quaternion.identity);
+        coin.Reset();
+        coin.SetNormalCoin();
+        coin.gameObject.SetActive(true);
+        return coin;
+    }
+
+    private EnemyController[] Rivals()
+    {
+        return Find<EnemySpawner>("EnemySpawner").enemies.Where(e => e.gameObject.activeSelf).ToArray();
+    }
+
+    // Drops the player onto the rival from just above and returns the coins it gained.
+    private int Stomp(PlayerController p_player, EnemyController p_rival)
+    {
+        int before = p_player.collectedCoins;
+        p_player.transform.position = p_rival.transform.position + new Vector3(0f, 1.05f, 0f);
+        p_player.m_rigidBody.velocity = new Vector2(0f, -1f);
+        Do("wait 0.1");
+        return p_player.collectedCoins - before;
+    }
+
+    private static PlayerInfo Saved()
+    {
+        return JsonUtility.FromJson<PlayerInfo>(PlayerPrefs.GetString("jsonPlayerInfo"));
+    }
+
+    [Fact]
+    public void DayStartShowsDateAndAgeAndSwitchesTheDayOn()
+    {
+        Boot();
+        Do("click NewLife");
+        Assert.Null(Find<PlayerController>("Player"));
+        Do("wait 1.5");
+        Assert.Equal(GameManager.PlayerInfo.CurrentDate.ToString("yyyy"), Text("Days").Split(", ").Last());
+        Assert.Equal("20 years old", Text("Age"));
+        Assert.NotNull(Find<PlayerController>("Player"));
+        Assert.NotNull(Find<EnemySpawner>("EnemySpawner"));
+        Assert.NotNull(Find<CoinManager>("CoinRow"));
+        Assert.NotNull(Find<SpecialCoinSpawner>("SpecialCoinSpawner"));
+        Assert.Equal(1, GameManager.PlayerInfo.NumberOfActionPhase);
+        Do("wait 5");
+        Assert.Null(Text("Days"));
+    }
+
+    [Fact]
+    public void TapJumpsAndTheTappedHalfSetsTheDirection()
+    {
+        PlayerController player = StartDay();
+        float x = player.transform.position.x;
+        Do("tap left");
+        Assert.True(player.m_rigidBody.velocity.y > 0f);
+        Do("wait 0.5");
+        Assert.True(player.transform.position.x < x);
+        Do("wait 1", "tap right", "wait 0.5");
+        Assert.True(player.transform.localScale.x > 0f);
+        Assert.True(player.transform.position.x > x);
+    }
+
+    [Fact]
+    public void PickingACoinAddsValueTimesMultiplierAndShowsIt()
+    {
+        PlayerController player = CoinlessDay(() => GameManager.CoinStats.coinMultiplier = 3);
+        Coin coin = Drop(player.transform.position);
+        Do("wait 0.05");
+        Assert.Equal(3, player.collectedCoins);
+        Assert.Equal("+3", Text("ScoreText"));
+        Assert.False(coin.gameObject.activeSelf);
+        Do("wait 1.2");
+        Assert.Equal("3", Text("Coins"));
+    }
+
+    [Fact]
+    public void RivalsComeFromThePoolEverySpawnRateSecondsAndAStompKills()
+    {
+        PlayerController player = CoinlessDay(() => GameManager.EnemyStats.spawnRate = 2);
+        Assert.Empty(Rivals());
+        Do("wait 1.6");
+        Assert.Single(Rivals());
+        Do("wait 2");
+        EnemyController[] rivals = Rivals();
+        Assert.Equal(2, rivals.Length);
+        Assert.All(rivals, r => Assert.Equal(PoolingService.Instance.transform, r.transform.parent));
+        Assert.Equal(2, Stomp(player, rivals[0]));
+        Assert.True(player.m_rigidBody.velocity.y > 0f);
+        Assert.Equal("2", Text("Coins"));
+    }
+
+    [Fact]
+    public void DayEndShowsTheSalaryAndSavesCashAndDate()
+    {
+        UnityEngine.Random.InitState(7);
+        GameManager.Random = new System.Random(7);
+        PlayerController player = StartDay();
+        DateTime date = GameManager.PlayerInfo.CurrentDate;
+        Do("wait 25");
+        int coins = player.collectedCoins;
+        Assert.True(coins > 0);
+        Assert.Equal(coins.ToString("N0"), Text("Salary"));
+        Assert.Equal("(+" + coins + ")", Text("SalaryDiff"));
+        Assert.NotNull(Find<UnityEngine.UI.Button>("Shop"));
+        Assert.Null(Find<UnityEngine.UI.Button>("Finish"));
+        GameManager.RestoreData();
+        Assert.Equal(coins, GameManager.PlayerInfo.currentCash);
+        Assert.Equal(date.AddDays(1), GameManager.PlayerInfo.CurrentDate);
+    }
+
+    [Fact]
+    public void SkipDayShowsZeroAndNoGainAndIsCounted()
+    {
+        StartDay();
+        Do("click SkipDay", "wait 4");
+        Assert.Equal("0", Text("Salary"));
+        Assert.Equal("", Text("SalaryDiff"));
+        Assert.Equal(1, Analytics.Instance.GetIntValue(Keys.NB_OF_SKIPPED_DAY));
+        Assert.True(GameManager.HasSavedGame());
+    }
+
+    [Fact]
+    public void PauseStopsTimeAndHomeSavesTheRun()
+    {
+        PlayerController player = StartDay();
+        Vector3 position = player.transform.position;
+        Do("click Pause", "wait 1");
+        Assert.Equal(position, player.transform.position);
+        Assert.Equal(0f, Time.timeScale);
+        string screen = Do("click Home");
+        Assert.Contains("== Intro ==", screen);
+        Assert.Contains("[Continue]", screen);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.True(GameManager.HasSavedGame());
+    }
+}
