@@ -1,13 +1,9 @@
-// Stand-in for the game engine (Unity): a running coroutine and what it can wait for.
+// Stand-in for the game engine (Unity): a running coroutine.
 using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class YieldInstruction
-    {
-    }
-
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour m_owner;
@@ -22,22 +18,5 @@ namespace UnityEngine
             m_owner = owner;
             m_stack.Push(routine);
         }
-    }
-
-    public sealed class WaitForSeconds : YieldInstruction
-    {
-        internal readonly float m_seconds;
-
-        /// <summary>
-        /// Counted in game time, so a time scale of 0 holds it.
-        /// </summary>
-        public WaitForSeconds(float seconds)
-        {
-            m_seconds = seconds;
-        }
-    }
-
-    public sealed class WaitForEndOfFrame : YieldInstruction
-    {
     }
 }
