@@ -5,7 +5,6 @@ namespace PlayFab
     {
         Unknown = 1,
         ConnectionError = 2,
-        ServiceUnavailable = 3,
         NotAuthenticated = 4,
         AccountNotFound = 5,
         InvalidParams = 6

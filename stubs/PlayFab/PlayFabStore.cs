@@ -1,10 +1,9 @@
 // Stands in for the online service (PlayFab): the shared JSON file holding every account, and the
-// common steps of a call (offline check, session check, locked read-change-write, callbacks).
+// common steps of a call (offline check, session check, read-change-write, callbacks).
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
-using System.Threading;
 
 namespace PlayFab
 {
@@ -60,8 +59,7 @@ namespace PlayFab
         }
 
         // Runs one call. body gets all accounts and the session account (null when needsLogin is
-        // false); the file is written back when writes is true. The callback runs after the file is
-        // released, so it may make further calls.
+        // false); the file is written back when writes is true, before the callback runs.
         internal static void Call<TResult>(string apiName, bool needsLogin, bool writes, Func<List<Account>, Account, TResult> body,
             Action<TResult> onSuccess, Action<PlayFabError> onError)
         {
@@ -76,7 +74,7 @@ namespace PlayFab
                 {
                     throw new Failure(PlayFabErrorCode.NotAuthenticated, "Must be logged in to call this method");
                 }
-                result = RunLocked(needsLogin, writes, body);
+                result = Run(needsLogin, writes, body);
             }
             catch (Failure failure)
             {
@@ -84,7 +82,6 @@ namespace PlayFab
                 {
                     PlayFabErrorCode.ConnectionError => 0,
                     PlayFabErrorCode.NotAuthenticated => 401,
-                    PlayFabErrorCode.ServiceUnavailable => 503,
                     _ => 400
                 };
                 onError?.Invoke(new PlayFabError { ApiName = apiName, Error = failure.Code, ErrorMessage = failure.Message, HttpCode = httpCode });
@@ -93,58 +90,22 @@ namespace PlayFab
             onSuccess?.Invoke(result);
         }
 
-        private static TResult RunLocked<TResult>(bool needsLogin, bool writes, Func<List<Account>, Account, TResult> body)
+        private static TResult Run<TResult>(bool needsLogin, bool writes, Func<List<Account>, Account, TResult> body)
         {
             string path = DataPath();
-            try
+            List<Account> accounts = File.Exists(path) ? JsonSerializer.Deserialize<List<Account>>(File.ReadAllText(path)) : new List<Account>();
+            Account session = needsLogin ? Find(accounts, SessionPlayFabId) : null;
+            if (needsLogin && session == null)
+            {
+                throw new Failure(PlayFabErrorCode.NotAuthenticated, "The logged-in account no longer exists");
+            }
+            TResult result = body(accounts, session);
+            if (writes)
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
-                using (FileStream stream = OpenLocked(path))
-                {
-                    List<Account> accounts = Load(stream);
-                    Account session = needsLogin ? Find(accounts, SessionPlayFabId) : null;
-                    if (needsLogin && session == null)
-                    {
-                        throw new Failure(PlayFabErrorCode.NotAuthenticated, "The logged-in account no longer exists");
-                    }
-                    TResult result = body(accounts, session);
-                    if (writes)
-                    {
-                        stream.SetLength(0);
-                        stream.Position = 0;
-                        JsonSerializer.Serialize(stream, accounts, m_jsonOptions);
-                    }
-                    return result;
-                }
+                File.WriteAllText(path, JsonSerializer.Serialize(accounts, m_jsonOptions));
             }
-            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is JsonException)
-            {
-                throw new Failure(PlayFabErrorCode.ServiceUnavailable, "Online data file " + path + " unusable: " + e.Message);
-            }
-        }
-
-        // Opens (creating if needed) the file exclusively, waiting while another call, maybe in another
-        // process, holds it.
-        private static FileStream OpenLocked(string path)
-        {
-            DateTime giveUp = DateTime.UtcNow.AddSeconds(10);
-            while (true)
-            {
-                try
-                {
-                    return new FileStream(path, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None);
-                }
-                catch (IOException e) when (!(e is DirectoryNotFoundException) && DateTime.UtcNow < giveUp)
-                {
-                    Thread.Sleep(10);
-                }
-            }
-        }
-
-        private static List<Account> Load(FileStream stream)
-        {
-            List<Account> accounts = stream.Length == 0 ? null : JsonSerializer.Deserialize<List<Account>>(stream, m_jsonOptions);
-            return accounts ?? new List<Account>();
+            return result;
         }
     }
 }

@@ -7,11 +7,6 @@ namespace UnityEngine
     {
         public static bool isDebugBuild => false;
 
-        /// <summary>
-        /// How many errors were logged since the host's last reset.
-        /// </summary>
-        public static int errorCount { get; internal set; }
-
         public static void Log(object message)
         {
             Console.WriteLine(message);
@@ -24,7 +19,6 @@ namespace UnityEngine
 
         public static void LogError(object message)
         {
-            errorCount++;
             Console.WriteLine("Error: " + message);
         }
 

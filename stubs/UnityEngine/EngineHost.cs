@@ -84,7 +84,6 @@ namespace UnityEngine
             I2.Loc.LocalizationManager.Reset();
             PlayFab.PlayFabClientAPI.ResetSession();
             SetScreen(1080, 1920);
-            Debug.errorCount = 0;
         }
     }
 }

@@ -20,7 +20,6 @@ namespace UnityEngine
     /// </summary>
     public static class JsonUtility
     {
-        private const int k_maxDepth = 10;
         private static readonly ConcurrentDictionary<Type, FieldInfo[]> s_fields = new ConcurrentDictionary<Type, FieldInfo[]>();
 
         public static string ToJson(object obj)
@@ -32,7 +31,7 @@ namespace UnityEngine
             using MemoryStream stream = new MemoryStream();
             using (Utf8JsonWriter writer = new Utf8JsonWriter(stream, new JsonWriterOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping }))
             {
-                WriteObject(writer, obj, obj.GetType(), 0);
+                WriteObject(writer, obj, obj.GetType());
             }
             return Encoding.UTF8.GetString(stream.ToArray());
         }
@@ -43,19 +42,8 @@ namespace UnityEngine
             {
                 throw new ArgumentException("JSON parse error: The document is empty.");
             }
-            try
-            {
-                using JsonDocument doc = JsonDocument.Parse(json, new JsonDocumentOptions { AllowTrailingCommas = true, CommentHandling = JsonCommentHandling.Skip });
-                if (doc.RootElement.ValueKind != JsonValueKind.Object)
-                {
-                    throw new ArgumentException("JSON must represent an object type.");
-                }
-                return (T)ReadObject(doc.RootElement, typeof(T));
-            }
-            catch (JsonException e)
-            {
-                throw new ArgumentException("JSON parse error: " + e.Message, e);
-            }
+            using JsonDocument doc = JsonDocument.Parse(json);
+            return (T)ReadObject(doc.RootElement, typeof(T));
         }
 
         private static FieldInfo[] Fields(Type type) => s_fields.GetOrAdd(type, t => t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
@@ -77,18 +65,18 @@ namespace UnityEngine
                     || t == typeof(string) || t.IsEnum || IsComposite(t);
         }
 
-        private static void WriteObject(Utf8JsonWriter writer, object obj, Type type, int depth)
+        private static void WriteObject(Utf8JsonWriter writer, object obj, Type type)
         {
             writer.WriteStartObject();
-            foreach (FieldInfo field in obj != null && depth <= k_maxDepth ? Fields(type) : Array.Empty<FieldInfo>())
+            foreach (FieldInfo field in obj != null ? Fields(type) : Array.Empty<FieldInfo>())
             {
                 writer.WritePropertyName(field.Name);
-                WriteValue(writer, field.GetValue(obj), field.FieldType, depth);
+                WriteValue(writer, field.GetValue(obj), field.FieldType);
             }
             writer.WriteEndObject();
         }
 
-        private static void WriteValue(Utf8JsonWriter writer, object value, Type type, int depth)
+        private static void WriteValue(Utf8JsonWriter writer, object value, Type type)
         {
             Type element = ElementType(type);
             if (element != null)
@@ -96,7 +84,7 @@ namespace UnityEngine
                 writer.WriteStartArray();
                 foreach (object item in (IEnumerable)value ?? Array.Empty<object>())
                 {
-                    WriteValue(writer, item, element, depth + 1);
+                    WriteValue(writer, item, element);
                 }
                 writer.WriteEndArray();
                 return;
@@ -107,11 +95,9 @@ namespace UnityEngine
                 case string s: writer.WriteStringValue(s); break;
                 case bool b: writer.WriteBooleanValue(b); break;
                 case int or long or Enum: writer.WriteNumberValue(Convert.ToInt64(value, CultureInfo.InvariantCulture)); break;
-                case float f when float.IsFinite(f): writer.WriteNumberValue(f); break;
-                case double d when double.IsFinite(d): writer.WriteNumberValue(d); break;
-                // NaN and infinities are not JSON numbers: written as invariant strings, read back as such.
-                case float or double: writer.WriteStringValue(Convert.ToString(value, CultureInfo.InvariantCulture)); break;
-                default: WriteObject(writer, value, type, depth + 1); break;
+                case float f: writer.WriteNumberValue(f); break;
+                case double d: writer.WriteNumberValue(d); break;
+                default: WriteObject(writer, value, type); break;
             }
         }
 
@@ -164,10 +150,6 @@ namespace UnityEngine
                 case JsonValueKind.String when type == typeof(string):
                     value = json.GetString();
                     return true;
-                case JsonValueKind.String when type == typeof(float) || type == typeof(double):
-                    bool parsed = double.TryParse(json.GetString(), NumberStyles.Float, CultureInfo.InvariantCulture, out double d);
-                    value = type == typeof(float) ? (object)(float)d : d;
-                    return parsed;
                 case JsonValueKind.True or JsonValueKind.False when type == typeof(bool):
                     value = json.GetBoolean();
                     return true;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text.Encodings.Web;
 using System.Text.Json;
-using System.Text.Json.Serialization;
 
 namespace UnityEngine
 {
@@ -22,8 +21,7 @@ namespace UnityEngine
         }
 
         private static readonly JsonSerializerOptions s_options = new JsonSerializerOptions { IncludeFields = true, WriteIndented = true,
-            NumberHandling = JsonNumberHandling.AllowNamedFloatingPointLiterals, Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
-        private static readonly object s_lock = new object();
+            Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
         private static Store s_store;
         private static string s_path;
 
@@ -39,11 +37,8 @@ namespace UnityEngine
 
         public static bool HasKey(string key)
         {
-            lock (s_lock)
-            {
-                Store store = Load();
-                return store.ints.ContainsKey(key) || store.floats.ContainsKey(key) || store.strings.ContainsKey(key);
-            }
+            Store store = Load();
+            return store.ints.ContainsKey(key) || store.floats.ContainsKey(key) || store.strings.ContainsKey(key);
         }
 
         /// <summary>
@@ -51,34 +46,24 @@ namespace UnityEngine
         /// </summary>
         internal static void Reload()
         {
-            lock (s_lock)
-            {
-                s_store = null;
-                s_path = null;
-            }
+            s_store = null;
+            s_path = null;
         }
 
         private static T Get<T>(Func<Store, Dictionary<string, T>> pick, string key, T defaultValue)
         {
-            lock (s_lock)
-            {
-                return pick(Load()).TryGetValue(key, out T value) ? value : defaultValue;
-            }
+            return pick(Load()).TryGetValue(key, out T value) ? value : defaultValue;
         }
 
         private static void Set<T>(Func<Store, Dictionary<string, T>> pick, string key, T value)
         {
-            lock (s_lock)
-            {
-                Store store = Load();
-                store.ints.Remove(key);
-                store.floats.Remove(key);
-                store.strings.Remove(key);
-                pick(store)[key] = value;
-                Directory.CreateDirectory(Path.GetDirectoryName(s_path));
-                File.WriteAllText(s_path + ".tmp", JsonSerializer.Serialize(store, s_options));
-                File.Move(s_path + ".tmp", s_path, true);
-            }
+            Store store = Load();
+            store.ints.Remove(key);
+            store.floats.Remove(key);
+            store.strings.Remove(key);
+            pick(store)[key] = value;
+            Directory.CreateDirectory(Path.GetDirectoryName(s_path));
+            File.WriteAllText(s_path, JsonSerializer.Serialize(store, s_options));
         }
 
         private static Store Load()
@@ -91,15 +76,7 @@ namespace UnityEngine
                     folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".game-data");
                 }
                 s_path = Path.GetFullPath(Path.Combine(folder, "playerprefs.json"));
-                try
-                {
-                    s_store = File.Exists(s_path) ? JsonSerializer.Deserialize<Store>(File.ReadAllText(s_path), s_options) : null;
-                }
-                catch (JsonException e)
-                {
-                    Console.Error.WriteLine($"PlayerPrefs: unreadable {s_path}, starting empty: {e.Message}");
-                }
-                s_store ??= new Store();
+                s_store = File.Exists(s_path) ? JsonSerializer.Deserialize<Store>(File.ReadAllText(s_path), s_options) : new Store();
             }
             return s_store;
         }
