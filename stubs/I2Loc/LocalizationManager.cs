@@ -14,7 +14,6 @@ namespace I2.Loc
     /// </summary>
     public static class LocalizationManager
     {
-        private static readonly object m_lock = new object();
         private static readonly List<Localize> m_activeLocalizers = new List<Localize>();
         private static List<string> m_languages;
         private static Dictionary<string, string[]> m_terms;
@@ -55,21 +54,11 @@ namespace I2.Loc
         }
 
         /// <summary>
-        /// The culture of the current code (invariant if the runtime does not know the code).
+        /// The culture of the current code.
         /// </summary>
         public static CultureInfo CurrentCulture
         {
-            get
-            {
-                try
-                {
-                    return CultureInfo.GetCultureInfo(CurrentLanguageCode);
-                }
-                catch (CultureNotFoundException)
-                {
-                    return CultureInfo.InvariantCulture;
-                }
-            }
+            get { return CultureInfo.GetCultureInfo(CurrentLanguageCode); }
         }
 
         /// <summary>
@@ -105,39 +94,36 @@ namespace I2.Loc
 
         private static void EnsureLoaded()
         {
-            lock (m_lock)
+            if (m_terms != null)
             {
-                if (m_terms != null)
-                {
-                    return;
-                }
-                List<string> languages = null;
-                var terms = new Dictionary<string, string[]>();
-                string path = Path.Combine(AppContext.BaseDirectory, "Localization.csv");
-                string[] lines = File.Exists(path) ? File.ReadAllLines(path, Encoding.UTF8) : new string[0];
-                if (lines.Length == 0)
-                {
-                    Debug.LogError("Localization: no table at " + path);
-                }
-                foreach (string line in lines)
-                {
-                    List<string> fields = SplitCsvLine(line);
-                    if (fields[0].Trim().Length == 0)
-                    {
-                        continue;
-                    }
-                    if (languages == null)
-                    {
-                        fields.RemoveAt(0);
-                        languages = fields.ConvertAll(code => code.Trim());
-                        continue;
-                    }
-                    terms[fields[0].Trim()] = fields.GetRange(1, fields.Count - 1).ToArray();
-                }
-                m_languages = languages ?? new List<string>();
-                m_languageIndex = 0;
-                m_terms = terms;
+                return;
             }
+            List<string> languages = null;
+            var terms = new Dictionary<string, string[]>();
+            string path = Path.Combine(AppContext.BaseDirectory, "Localization.csv");
+            string[] lines = File.Exists(path) ? File.ReadAllLines(path, Encoding.UTF8) : new string[0];
+            if (lines.Length == 0)
+            {
+                Debug.LogError("Localization: no table at " + path);
+            }
+            foreach (string line in lines)
+            {
+                List<string> fields = SplitCsvLine(line);
+                if (fields[0].Trim().Length == 0)
+                {
+                    continue;
+                }
+                if (languages == null)
+                {
+                    fields.RemoveAt(0);
+                    languages = fields.ConvertAll(code => code.Trim());
+                    continue;
+                }
+                terms[fields[0].Trim()] = fields.GetRange(1, fields.Count - 1).ToArray();
+            }
+            m_languages = languages ?? new List<string>();
+            m_languageIndex = 0;
+            m_terms = terms;
         }
 
         /// <summary>
