@@ -45,7 +45,7 @@ public class ActionTests : GameTest
     {
         int before = p_player.collectedCoins;
         p_player.transform.position = p_rival.transform.position + new Vector3(0f, 1.05f, 0f);
-        p_player.m_rigidBody.velocity = new Vector2(0f, -1f);
+        p_player.m_rigidBody.velocity = p_rival.GetComponent<Rigidbody2D>().velocity - new Vector2(0f, 1f);
         Do("wait 0.1");
         return p_player.collectedCoins - before;
     }
@@ -62,7 +62,8 @@ public class ActionTests : GameTest
         Do("click NewLife");
         Assert.Null(Find<PlayerController>("Player"));
         Do("wait 1.5");
-        Assert.Equal(GameManager.PlayerInfo.CurrentDate.ToString("yyyy"), Text("Days").Split(", ").Last());
+        DateTime date = GameManager.PlayerInfo.CurrentDate;
+        Assert.Equal(date.ToString("M") + ", " + date.ToString("yyyy"), Text("Days"));
         Assert.Equal("20 years old", Text("Age"));
         Assert.NotNull(Find<PlayerController>("Player"));
         Assert.NotNull(Find<EnemySpawner>("EnemySpawner"));
@@ -82,7 +83,9 @@ public class ActionTests : GameTest
         Assert.True(player.m_rigidBody.velocity.y > 0f);
         Do("wait 0.5");
         Assert.True(player.transform.position.x < x);
-        Do("wait 1", "tap right", "wait 0.5");
+        Do("wait 0.3");
+        x = player.transform.position.x;
+        Do("tap right", "wait 0.5");
         Assert.True(player.transform.localScale.x > 0f);
         Assert.True(player.transform.position.x > x);
     }
@@ -133,13 +136,19 @@ public class ActionTests : GameTest
         GameManager.RestoreData();
         Assert.Equal(coins, GameManager.PlayerInfo.currentCash);
         Assert.Equal(date.AddDays(1), GameManager.PlayerInfo.CurrentDate);
+        Assert.NotEmpty(ActionSceneLauncher.Instance.m_enemySpawner.enemies);
+        Assert.All(ActionSceneLauncher.Instance.m_enemySpawner.enemies, r => Assert.Equal(LayerMask.NameToLayer("Ghost"), r.gameObject.layer));
     }
 
     [Fact]
     public void SkipDayShowsZeroAndNoGainAndIsCounted()
     {
-        StartDay();
-        Do("click SkipDay", "wait 4");
+        PlayerController player = CoinlessDay();
+        Drop(player.transform.position);
+        DateTime date = GameManager.PlayerInfo.CurrentDate;
+        Do("click SkipDay");
+        Assert.Equal(date.AddDays(1), Saved().CurrentDate);
+        Do("wait 4");
         Assert.Equal("0", Text("Salary"));
         Assert.Equal("", Text("SalaryDiff"));
         Assert.Equal(1, Analytics.Instance.GetIntValue(Keys.NB_OF_SKIPPED_DAY));
@@ -159,5 +168,142 @@ public class ActionTests : GameTest
         Assert.Contains("[Continue]", screen);
         Assert.Equal(1f, Time.timeScale);
         Assert.True(GameManager.HasSavedGame());
+    }
+
+    [Theory]
+    [InlineData(7, 10, "")]
+    [InlineData(12, 12, "(+2)")]
+    public void SalaryNeverDecreasesAndCashGainsIt(int p_coins, int p_salary, string p_diff)
+    {
+        PlayerController player = CoinlessDay(() =>
+        {
+            GameManager.PlayerInfo.levelDuration = 3f;
+            GameManager.PlayerInfo.currentSalary = 10;
+            GameManager.PlayerInfo.currentCash = 100;
+            GameManager.CoinStats.coinMultiplier = p_coins;
+        });
+        Drop(player.transform.position);
+        Do("wait 7");
+        Assert.Equal(p_coins.ToString(), Text("Salary"));
+        Assert.Equal(p_salary.ToString(), Text("BestSalary"));
+        Assert.Equal(p_diff, Text("SalaryDiff"));
+        Assert.Equal(p_salary, Saved().currentSalary);
+        Assert.Equal(100 + p_salary, Saved().currentCash);
+    }
+
+    [Fact]
+    public void KillBonusIsCappedAndTheWalletComesOnTop()
+    {
+        PlayerController player = CoinlessDay(() =>
+        {
+            GameManager.EnemyStats.spawnRate = 1;
+            GameManager.EnemyStats.enemyBonus = 15;
+            GameManager.EnemyStats.enemyKillMultiplier = 2;
+            GameManager.EnemyStats.walletCapacity = 2;
+            GameManager.CoinStats.coinMultiplier = 3;
+        });
+        Do("wait 2");
+        EnemyController rival = Rivals()[0];
+        Coin coin = Drop(rival.transform.position);
+        Do("wait 0.05");
+        Assert.False(coin.gameObject.activeSelf);
+        Assert.Equal(2, rival.CollectedCoins);
+        Assert.Equal(0, player.collectedCoins);
+        Assert.Equal(22, Stomp(player, rival));
+        Assert.Equal(0, rival.CollectedCoins);
+    }
+
+    [Fact]
+    public void ChainedKillsAddTheProgressiveBonus()
+    {
+        PlayerController player = CoinlessDay(() =>
+        {
+            GameManager.EnemyStats.spawnRate = 1;
+            GameManager.EnemyStats.enemyKillMultiplier = 2;
+        });
+        Do("wait 2.7");
+        EnemyController[] rivals = Rivals();
+        Assert.Equal(4, Stomp(player, rivals[0]));
+        Assert.Equal(6, Stomp(player, rivals[1]));
+    }
+
+    [Fact]
+    public void AToughRivalIsOnlyHitByTheFirstStomp()
+    {
+        PlayerController player = CoinlessDay(() =>
+        {
+            GameManager.EnemyStats.spawnRate = 1;
+            GameManager.EnemyStats.enemyHP = 2;
+        });
+        Do("wait 2");
+        EnemyController rival = Rivals()[0];
+        Assert.Equal(0, Stomp(player, rival));
+        Assert.Equal(1, rival.HP);
+        Do("wait 0.2");
+        Assert.Equal(2, Stomp(player, rival));
+    }
+
+    [Fact]
+    public void TheDayEndsOnlyOnceThePlayerHasLanded()
+    {
+        PlayerController player = CoinlessDay(() => GameManager.PlayerInfo.levelDuration = 3f);
+        Do("wait 2.5", "tap left", "wait 0.2");
+        Assert.True(player.m_rigidBody.velocity.y != 0f);
+        Assert.True(ActionSceneLauncher.Instance.m_enemySpawner.enabled);
+        Do("wait 0.6");
+        Assert.False(ActionSceneLauncher.Instance.m_enemySpawner.enabled);
+    }
+
+    [Fact]
+    public void OneButtonModeKeepsTheDirectionAndIsRemembered()
+    {
+        PlayerController player = StartDay();
+        Do("click Pause", "toggle ControlMode", "click Resume", "tap left");
+        Assert.True(player.m_rigidBody.velocity.y > 0f);
+        Assert.True(player.transform.localScale.x > 0f);
+        Assert.Equal((int)ControlMode.OneButtonGame, PlayerPrefs.GetInt("ControlMode"));
+        Assert.Equal(ControlMode.OneButtonGame, StartDay().currentMode);
+    }
+
+    [Fact]
+    public void GiveUpDeletesTheSaveAndIsCounted()
+    {
+        StartDay();
+        Do("click Pause", "click Home", "click NewLife", "click Yes", "wait 1.5", "click Pause");
+        string screen = Do("click GiveUp");
+        Assert.Contains("== Intro ==", screen);
+        Assert.DoesNotContain("[Continue]", screen);
+        Assert.False(GameManager.HasSavedGame());
+        Assert.Equal(1, Analytics.Instance.GetIntValue(Keys.NB_OF_GIVE_UP));
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    [Fact]
+    public void TryAgainPlaysTheNextDayWithTheNightShiftAndShopLeadsToTheStore()
+    {
+        StartDay();
+        Do("click SkipDay", "wait 4");
+        GameManager.PlayerInfo.BoughtObjects.Add(BonusType.SleeplessNight);
+        Do("click TryAgain");
+        Assert.Equal(2, GameManager.PlayerInfo.NumberOfActionPhase);
+        Assert.StartsWith(GameManager.PlayerInfo.CurrentDate.ToString("M"), Text("Days"));
+        Assert.True(Find<Animator>("Background").GetBool("HasNightshift"));
+        Assert.Null(Find<SalarySummary>("SalarySummary"));
+        Do("wait 1.5");
+        Assert.NotNull(Find<PlayerController>("Player"));
+        Assert.Contains("== Store ==", Do("click SkipDay", "wait 4", "click Shop"));
+    }
+
+    [Fact]
+    public void AtNinetyTheLastDayEndsOnTheEndScreen()
+    {
+        StartDay();
+        GameManager.PlayerInfo.CurrentDate = GameManager.PlayerInfo.StartingDate.AddDays(70 * 365);
+        Do("click Pause", "click Home", "click Continue", "click Play");
+        Assert.Equal("Last day of your life", Text("Days"));
+        Do("wait 1.5", "click SkipDay", "wait 4");
+        Assert.Null(Find<UnityEngine.UI.Button>("Shop"));
+        Assert.Null(Find<UnityEngine.UI.Button>("TryAgain"));
+        Assert.Contains("== End ==", Do("click Finish"));
     }
 }
