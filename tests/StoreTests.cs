@@ -95,7 +95,7 @@ public class StoreTests : GameTest
     [InlineData(BonusType.CoinMore, "CoinStats.coinMultiplier", 2)]
     [InlineData(BonusType.CoinRain, "CoinStats.specialCoinNumber", 8)]
     [InlineData(BonusType.CoinRiverBigger, "CoinStats.riverLevel", 2)]
-    [InlineData(BonusType.CoinRiverBlue, "CoinStats.specialCoinRainWaves", 3)]
+    [InlineData(BonusType.CoinRiverBlue, "CoinStats.riverLevel", 3)]
     [InlineData(BonusType.GPSpeed, "PlayerStats.speed", 4)]
     [InlineData(BonusType.GPJump, "CoinStats.bigCoinRate", 30)]
     [InlineData(BonusType.GPJetpack, "CoinStats.bigCoinRate", 35)]
