@@ -21,6 +21,8 @@ public abstract class GameTest : IDisposable
         Environment.SetEnvironmentVariable("PLAYFAB_OFFLINE", null);
         EngineHost.Reset();
         GameManager.ResetData();
+        // The action screen sets the thread's culture from the language a test may have chosen.
+        System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
     }
 
     /// <summary>

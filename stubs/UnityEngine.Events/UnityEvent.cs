@@ -22,16 +22,6 @@ namespace UnityEngine.Events
             m_listeners.Remove(call);
         }
 
-        public void RemoveAllListeners()
-        {
-            m_listeners.Clear();
-        }
-
-        public int GetListenerCount()
-        {
-            return m_listeners.Count;
-        }
-
         public void Invoke()
         {
             // A copy, so listeners may add or remove listeners while running.
@@ -58,16 +48,6 @@ namespace UnityEngine.Events
         public void RemoveListener(UnityAction<T0> call)
         {
             m_listeners.Remove(call);
-        }
-
-        public void RemoveAllListeners()
-        {
-            m_listeners.Clear();
-        }
-
-        public int GetListenerCount()
-        {
-            return m_listeners.Count;
         }
 
         public void Invoke(T0 arg0)

@@ -10,24 +10,12 @@ namespace UnityEngine
 
         private readonly Dictionary<string, bool> m_bools = new Dictionary<string, bool>();
         private string m_currentState;
-        private int m_currentStateHash;
         private float m_speed = 1f;
 
         // Name of the state last played; null before any Play ("#<hash>" for a hash never made by StringToHash).
         public string CurrentState
         {
             get { return m_currentState; }
-        }
-
-        public int CurrentStateHash
-        {
-            get { return m_currentStateHash; }
-        }
-
-        // The bool parameters set so far, by name.
-        public IReadOnlyDictionary<string, bool> Bools
-        {
-            get { return m_bools; }
         }
 
         public float speed
@@ -39,10 +27,6 @@ namespace UnityEngine
         // FNV-1a over the name's chars: stable across runs.
         public static int StringToHash(string name)
         {
-            if (name == null)
-            {
-                name = string.Empty;
-            }
             uint hash = 2166136261;
             foreach (char c in name)
             {
@@ -50,10 +34,7 @@ namespace UnityEngine
                 hash *= 16777619;
             }
             int result = unchecked((int)hash);
-            lock (s_hashNames)
-            {
-                s_hashNames[result] = name;
-            }
+            s_hashNames[result] = name;
             return result;
         }
 
@@ -64,37 +45,23 @@ namespace UnityEngine
 
         public void Play(string stateName, int layer, float normalizedTime)
         {
-            m_currentStateHash = StringToHash(stateName);
             m_currentState = stateName;
         }
 
         public void Play(int stateNameHash)
         {
-            string name;
-            lock (s_hashNames)
-            {
-                if (!s_hashNames.TryGetValue(stateNameHash, out name))
-                {
-                    name = "#" + stateNameHash;
-                }
-            }
-            m_currentStateHash = stateNameHash;
-            m_currentState = name;
+            m_currentState = s_hashNames.TryGetValue(stateNameHash, out string name) ? name : "#" + stateNameHash;
         }
 
         public void SetBool(string name, bool value)
         {
-            if (name != null)
-            {
-                m_bools[name] = value;
-            }
+            m_bools[name] = value;
         }
 
         // False for a parameter never set.
         public bool GetBool(string name)
         {
-            bool value;
-            return name != null && m_bools.TryGetValue(name, out value) && value;
+            return m_bools.TryGetValue(name, out bool value) && value;
         }
     }
 }

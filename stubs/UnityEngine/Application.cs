@@ -5,7 +5,7 @@ namespace UnityEngine
 {
     public static class Application
     {
-        public static string version { get; internal set; } = "1.0";
+        public static string version => "1.0";
 
         public static int targetFrameRate { get; set; } = -1;
 

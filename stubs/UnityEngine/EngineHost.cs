@@ -64,11 +64,6 @@ namespace UnityEngine
             Screen.height = height;
         }
 
-        public static void SetVersion(string version)
-        {
-            Application.version = version;
-        }
-
         /// <summary>
         /// Destroys everything and forgets all state, so the next start is a fresh one that reads
         /// GAME_DATA and PLAYFAB_DATA again.

@@ -11,10 +11,5 @@ namespace UnityEngine
         {
             return string.IsNullOrEmpty(layerName) ? -1 : Array.IndexOf(s_layers, layerName);
         }
-
-        public static string LayerToName(int layer)
-        {
-            return layer >= 0 && layer < s_layers.Length ? s_layers[layer] : "";
-        }
     }
 }

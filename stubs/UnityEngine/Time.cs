@@ -10,13 +10,10 @@ namespace UnityEngine
 
         public static float deltaTime { get; private set; }
 
-        public static float unscaledDeltaTime { get; private set; }
-
         public static float timeScale { get; set; } = 1f;
 
         internal static void Advance(float step)
         {
-            unscaledDeltaTime = step;
             deltaTime = step * timeScale;
             time += deltaTime;
         }
@@ -25,7 +22,6 @@ namespace UnityEngine
         {
             time = 0f;
             deltaTime = 0f;
-            unscaledDeltaTime = 0f;
             timeScale = 1f;
         }
     }

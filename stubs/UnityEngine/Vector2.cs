@@ -19,7 +19,6 @@ namespace UnityEngine
         public static Vector2 one => new Vector2(1f, 1f);
 
         public float sqrMagnitude => x * x + y * y;
-        public float magnitude => (float)Math.Sqrt(sqrMagnitude);
 
         public static Vector2 Lerp(Vector2 a, Vector2 b, float t)
         {

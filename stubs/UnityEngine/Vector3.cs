@@ -22,7 +22,6 @@ namespace UnityEngine
         public static Vector3 up => new Vector3(0f, 1f, 0f);
 
         public float sqrMagnitude => x * x + y * y + z * z;
-        public float magnitude => (float)Math.Sqrt(sqrMagnitude);
 
         public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
 
