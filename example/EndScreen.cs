@@ -42,15 +42,11 @@ public static class EndScreen
 
         display.FallingItem = EngineHost.Prefab("FallingItem", p_item => p_item.AddComponent<SpriteRenderer>());
         display.spawnValues = new Vector2(2, 6);
-        // A prefab's root has a plain Transform, so the UI item is the root's RectTransform child;
-        // instantiating that child copies the prefab and hands back the child.
-        GameObject fallingItemUI = EngineHost.Prefab("FallingItemUI", p_item =>
+        display.FallingItemUI = EngineHost.Prefab("FallingItemUI", p_item =>
         {
-            GameObject item = Kit.Node("Item", p_item.transform);
-            item.AddComponent<Image>();
-            item.AddComponent<Rigidbody2D>();
-        });
-        display.FallingItemUI = fallingItemUI.transform.GetChild(0).gameObject;
+            p_item.AddComponent<Image>();
+            p_item.AddComponent<Rigidbody2D>();
+        }, typeof(RectTransform));
         display.spawnValuesUI = new Vector2(200, 300);
     }
 }

@@ -63,12 +63,12 @@ namespace UnityEngine
             }
         }
 
-        internal static GameObject MakePrefab(string name, Action<GameObject> build)
+        internal static GameObject MakePrefab(string name, Action<GameObject> build, Type[] rootTypes)
         {
             GameObject prefab = null;
             Build(() =>
             {
-                prefab = new GameObject(name);
+                prefab = new GameObject(name, rootTypes);
                 prefab.m_isPrefab = true;
                 prefab.m_builder = build;
                 s_roots.Remove(prefab);
@@ -102,7 +102,7 @@ namespace UnityEngine
             GameObject copy = null;
             Build(() =>
             {
-                copy = new GameObject(sourceRoot.name);
+                copy = new GameObject(sourceRoot.name, sourceRoot.transform is RectTransform ? new[] { typeof(RectTransform) } : Type.EmptyTypes);
                 copy.m_builder = sourceRoot.m_builder;
                 copy.m_builder(copy);
                 copy.name = sourceRoot.name + "(Clone)";

@@ -13,11 +13,12 @@ namespace UnityEngine
 
         /// <summary>
         /// A prefab keeps the code that built it; Instantiate runs that code again for each copy.
-        /// A prefab never wakes, updates or belongs to a scene.
+        /// A prefab never wakes, updates or belongs to a scene. A RectTransform among the root's
+        /// types makes its transform one, as with new GameObject.
         /// </summary>
-        public static GameObject Prefab(string name, Action<GameObject> build)
+        public static GameObject Prefab(string name, Action<GameObject> build, params Type[] rootTypes)
         {
-            return Engine.MakePrefab(name, build);
+            return Engine.MakePrefab(name, build, rootTypes);
         }
 
         /// <summary>
