@@ -227,7 +227,6 @@ public class ActionSceneLauncher : MonoBehaviour
     {
         if (m_endingDay) return;
         SkippedDay = true;
-        GameManager.PlayerInfo.CurrentDate = GameManager.PlayerInfo.CurrentDate.AddDays(1);
         GameManager.SaveData();
         PlayOutro();
     }

@@ -146,9 +146,8 @@ public class ActionTests : GameTest
         PlayerController player = CoinlessDay();
         Drop(player.transform.position);
         DateTime date = GameManager.PlayerInfo.CurrentDate;
-        Do("click SkipDay");
+        Do("click SkipDay", "wait 4");
         Assert.Equal(date.AddDays(1), Saved().CurrentDate);
-        Do("wait 4");
         Assert.Equal("0", Text("Salary"));
         Assert.Equal("", Text("SalaryDiff"));
         Assert.Equal(1, Analytics.Instance.GetIntValue(Keys.NB_OF_SKIPPED_DAY));

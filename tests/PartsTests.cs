@@ -18,7 +18,7 @@ public class PartsTests : GameTest
         Assert.Contains("== Store ==", Do("click Continue"));
         Assert.Equal(date, GameManager.PlayerInfo.CurrentDate);
         Assert.Equal(cash, GameManager.PlayerInfo.currentCash);
-        Assert.Equal(2, (date - GameManager.PlayerInfo.StartingDate).Days);
+        Assert.Equal(1, (date - GameManager.PlayerInfo.StartingDate).Days);
     }
 
     [Fact]
