@@ -323,6 +323,7 @@ public class Analytics : MonoBehaviour
         PlayFabClientAPI.UpdateUserTitleDisplayName(request,
             (result) =>
             {
+                LoginService.Instance.Username = result.DisplayName;
                 Debug.LogWarning("UpdateUsername success!");
             },
             (error) =>

@@ -107,6 +107,10 @@ public class IntroTests : GameTest
         Assert.Null(Find<InputField>("UsernameInput"));
         Assert.Equal("Bob", Text("Username"));
         Assert.Equal("Bob", PlayerPrefs.GetString(Keys.USERNAME));
+
+        Do("click ChangeName", "type UsernameInput Ann", "click OK");
+        Boot();
+        Assert.Equal("Ann", PlayerPrefs.GetString(Keys.USERNAME));
     }
 
     [Fact]
