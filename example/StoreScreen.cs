@@ -59,6 +59,12 @@ public static class StoreScreen
         Kit.Text("MinusOneLabel", minusOne.transform, "-1");
         timeLine.m_workMinusOneButton = minusOne.gameObject;
         timeLine.m_arrowRight = Kit.Node("ArrowRight", timeLineTransform);
+        // The year buttons also refresh the timeline: its maximum, the preview cash and the prices.
+        foreach (Button years in new[] { plusOneYear, plusTenYears })
+        {
+            years.onClick.AddListener(timeLine.Start);
+            years.onClick.AddListener(() => timeLine.OnSliderValueChanged(0));
+        }
 
         // Shop list, filled at Start from the prefabs
         ListItemsPanelScript shopList = Kit.Node<ListItemsPanelScript>("ShopList", root);

@@ -94,6 +94,7 @@ public class ItemDescriptionPanelScript : MonoBehaviour {
             // Every purchase, whatever the bonus, adds one to maxCoinPerRow.
             GameManager.CoinStats.maxCoinPerRow++;
             bankAccountValueTextGui.text = GameManager.PlayerInfo.currentCash.ToString("N0");
+            TimeLinePanel.m_bankAccountPopup.text = GameManager.PlayerInfo.currentCash.ToString("N0");
             // The purchase is recorded and its effect applied before SaveData, so both are in the
             // saved data.
             GameManager.PlayerInfo.BoughtObjects.Add(selectedBonus.currentBonus.BonusType);

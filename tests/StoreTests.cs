@@ -56,6 +56,11 @@ public class StoreTests : GameTest
         Assert.Equal(52100, GameManager.PlayerInfo.currentCash);
         Assert.Equal(34, GameManager.PlayerInfo.currentAge);
         Assert.Equal(52100.ToString("N0"), Text("BankAccount"));
+        Assert.Equal(56f, Find<Slider>("Timeline").maxValue);
+        Do("click PlusTenYears");
+        Assert.Equal(Color.green, PriceColor(BonusType.RivalSlow));
+        Do("slide Timeline 70", "click Work");
+        Assert.Equal(90, GameManager.PlayerInfo.currentAge);
         Assert.Contains("== Action ==", Do("click Play"));
     }
 
@@ -71,6 +76,7 @@ public class StoreTests : GameTest
         Do("click Buy");
         Assert.True(GameManager.HasThisBonus(BonusType.RivalSlow));
         Assert.Equal(109500 - 75000, GameManager.PlayerInfo.currentCash);
+        Assert.Equal(34500.ToString("N0"), Text("BankAccountPopup"));
         Assert.Equal(23, GameManager.PlayerInfo.currentAge);
         Assert.Equal(3, GameManager.CoinStats.maxCoinPerRow);
         Assert.Equal(1.2f, GameManager.EnemyStats.speed, 3);
