@@ -125,6 +125,5 @@ namespace PlayFab.ClientModels
     public class PlayerProfileModel
     {
         public string DisplayName { get; set; }
-        public string PlayerId { get; set; }
     }
 }

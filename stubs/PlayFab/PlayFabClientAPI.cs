@@ -138,7 +138,7 @@ namespace PlayFab
                         Position = position,
                         StatValue = a.Statistics[name],
                         DisplayName = a.DisplayName,
-                        Profile = new PlayerProfileModel { DisplayName = a.DisplayName, PlayerId = a.PlayFabId }
+                        Profile = new PlayerProfileModel { DisplayName = a.DisplayName }
                     })
                     .Skip(request.StartPosition)
                     .Take(request.MaxResultsCount ?? 10)

@@ -17,14 +17,9 @@ namespace UnityEngine.Events
             }
         }
 
-        public void RemoveListener(UnityAction call)
-        {
-            m_listeners.Remove(call);
-        }
-
         public void Invoke()
         {
-            // A copy, so listeners may add or remove listeners while running.
+            // A copy, so listeners may add listeners while running.
             foreach (UnityAction call in m_listeners.ToArray())
             {
                 call();
@@ -43,11 +38,6 @@ namespace UnityEngine.Events
             {
                 m_listeners.Add(call);
             }
-        }
-
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            m_listeners.Remove(call);
         }
 
         public void Invoke(T0 arg0)

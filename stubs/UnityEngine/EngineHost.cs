@@ -59,15 +59,9 @@ namespace UnityEngine
             Input.Queue(new Touch { position = position, phase = phase, fingerId = fingerId, m_overUI = overUI });
         }
 
-        public static void SetScreen(int width, int height)
-        {
-            Screen.width = width;
-            Screen.height = height;
-        }
-
         /// <summary>
         /// Destroys everything and forgets all state, so the next start is a fresh one that reads
-        /// GAME_DATA and PLAYFAB_DATA again.
+        /// GAME_DATA, PLAYFAB_DATA and the screen's size (SCREEN_SIZE, such as 1440x1920) again.
         /// </summary>
         public static void Reset()
         {
@@ -79,7 +73,9 @@ namespace UnityEngine
             PlayerPrefs.Reload();
             I2.Loc.LocalizationManager.Reset();
             PlayFab.PlayFabClientAPI.ResetSession();
-            SetScreen(1080, 1920);
+            string[] size = (Environment.GetEnvironmentVariable("SCREEN_SIZE") ?? "1080x1920").Split('x');
+            Screen.width = int.Parse(size[0]);
+            Screen.height = int.Parse(size[1]);
         }
     }
 }
