@@ -215,7 +215,7 @@ public class HeadlessPlayer
         {
             switch (component)
             {
-                case TMP_Text label when label.text.Length > 0:
+                case TMP_Text label when !string.IsNullOrEmpty(label.text):
                     p_text.AppendLine(name + ": " + label.text);
                     break;
                 case Button button:
@@ -232,6 +232,12 @@ public class HeadlessPlayer
                     break;
                 case Toggle toggle:
                     p_text.AppendLine(name + ": toggle " + (toggle.isOn ? "on" : "off"));
+                    break;
+                case Camera camera:
+                    p_text.AppendLine(name + ": size " + camera.orthographicSize.ToString("0.##", CultureInfo.InvariantCulture));
+                    break;
+                case RatioScaler scaler when scaler.transform.localScale != Vector3.one:
+                    p_text.AppendLine(name + ": scale " + scaler.transform.localScale.x.ToString("0.##", CultureInfo.InvariantCulture));
                     break;
                 case Animator animator when p_transform is RectTransform && animator.CurrentState != null:
                     p_text.AppendLine(name + ": panel " + animator.CurrentState);

@@ -69,6 +69,8 @@ public class ActionTests : GameTest
         Assert.NotNull(Find<EnemySpawner>("EnemySpawner"));
         Assert.NotNull(Find<CoinManager>("CoinRow"));
         Assert.NotNull(Find<SpecialCoinSpawner>("SpecialCoinSpawner"));
+        // The first coin rain (10 coins) took the 8 prewarmed coins and 2 new ones.
+        Assert.Equal(10, PoolingService.Instance.GetComponentsInChildren<Coin>(true).Length);
         Assert.Equal(1, GameManager.PlayerInfo.NumberOfActionPhase);
         Do("wait 5");
         Assert.Null(Text("Days"));
@@ -114,6 +116,8 @@ public class ActionTests : GameTest
         EnemyController[] rivals = Rivals();
         Assert.Equal(2, rivals.Length);
         Assert.All(rivals, r => Assert.Equal(PoolingService.Instance.transform, r.transform.parent));
+        // The four prewarmed rivals serve: none is made anew.
+        Assert.Equal(4, PoolingService.Instance.GetComponentsInChildren<EnemyController>(true).Length);
         Assert.Equal(2, Stomp(player, rivals[0]));
         Assert.True(player.m_rigidBody.velocity.y > 0f);
         Assert.Equal("2", Text("Coins"));

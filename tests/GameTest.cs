@@ -19,6 +19,7 @@ public abstract class GameTest : IDisposable
         UseDevice("device-1");
         Environment.SetEnvironmentVariable("PLAYFAB_DATA", Path.Combine(m_folder, "playfab.json"));
         Environment.SetEnvironmentVariable("PLAYFAB_OFFLINE", null);
+        Environment.SetEnvironmentVariable("SCREEN_SIZE", null);
         EngineHost.Reset();
         GameManager.ResetData();
         // The action screen sets the thread's culture from the language a test may have chosen.

@@ -74,7 +74,10 @@ public class IntroTests : GameTest
             UseDevice("device-" + i);
             PlayerPrefs.SetString(Keys.BEST_LIFE, JsonUtility.ToJson(new LifeStats { FinalCash = i * 100, ObjectList = new List<BonusType> { BonusType.CoinBig, BonusType.GPJump } }));
             Boot();
-            Analytics.Instance.SetValue(Keys.USERNAME, "Player " + i);
+            if (i < 17)
+            {
+                Analytics.Instance.SetValue(Keys.USERNAME, "Player " + i);
+            }
             Do("wait 0.1");
         }
         UseDevice("device-16");

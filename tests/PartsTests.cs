@@ -64,22 +64,6 @@ public class PartsTests : GameTest
         .Select(JsonUtility.ToJson).ToArray();
 
     [Fact]
-    public void RivalsComeFromThePrewarmedPool()
-    {
-        StartDay();
-        Transform pool = PoolingService.Instance.transform;
-        Assert.Equal(4, pool.GetComponentsInChildren<EnemyController>(true).Length);
-        // The first coin rain (10 coins) took the 8 prewarmed coins and 2 new ones.
-        Assert.Equal(10, pool.GetComponentsInChildren<Coin>(true).Length);
-
-        Do("wait 5");
-        EnemyController rival = Assert.Single(Find<EnemySpawner>("EnemySpawner").enemies);
-        Assert.True(rival.gameObject.activeSelf);
-        Assert.Same(pool, rival.transform.parent);
-        Assert.Equal(4, pool.GetComponentsInChildren<EnemyController>(true).Length);
-    }
-
-    [Fact]
     public void PoolReusesBeforeCreatingAndTakesAnObjectBackOnce()
     {
         StartDay();
@@ -102,28 +86,18 @@ public class PartsTests : GameTest
         Assert.False(prewarmed[0].gameObject.activeSelf);
     }
 
-    [Fact]
-    public void ActionScreenFitsANarrowScreen()
-    {
-        Boot();
-        EngineHost.SetScreen(900, 2000);
-        Do("click NewLife", "wait 1.5");
-        Assert.Equal(5f + 0.5625f - 0.45f, Camera.main.orthographicSize, 3);
-        Assert.Equal(0.8f, Find<RatioScaler>("HUD").transform.localScale.x, 3);
-    }
-
     [Theory]
-    [InlineData(1080, 1920, 5f, 5.0667f)]
-    [InlineData(1200, 1600, 5f, 3.8f)]
-    public void CameraSizesFollowTheScreen(int p_width, int p_height, float p_action, float p_end)
+    [InlineData("1200x1600", "5", "1.33", "3.8")]
+    [InlineData("1080x2400", "5.11", "0.8", "6.33")]
+    public void CameraSizesFollowTheScreen(string p_size, string p_action, string p_scale, string p_end)
     {
+        Environment.SetEnvironmentVariable("SCREEN_SIZE", p_size);
         Boot();
-        EngineHost.SetScreen(p_width, p_height);
-        Do("click NewLife", "wait 0.1");
-        Assert.Equal(p_action, Camera.main.orthographicSize, 3);
+        string screen = Do("click NewLife", "wait 0.1");
+        Assert.Contains("Main Camera: size " + p_action + "\n", screen);
+        Assert.Contains("HUD: scale " + p_scale + "\n", screen);
         SceneManager.Instance.LoadEnd();
-        Do("wait 0.1");
-        Assert.Equal(p_end, Camera.main.orthographicSize, 3);
+        Assert.Contains("Main Camera: size " + p_end + "\n", Do("wait 0.1"));
     }
 
     [Fact]

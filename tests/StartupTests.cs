@@ -158,7 +158,9 @@ public class StartupTests : GameTest
         string screen = Do("click Play");
 
         Assert.StartsWith("== Action ==", screen);
+        Assert.DoesNotContain("[TryAgain]", screen);
         Assert.Equal(2, EngineHost.Roots.Count);
+        Assert.DoesNotContain("[Continue]", Do("click SkipDay", "wait 5", "click GiveUp"));
     }
 
     [Fact]

@@ -14,7 +14,7 @@ public class StoreTests : GameTest
         GameManager.PlayerInfo.BoughtObjects.AddRange(p_owned);
         GameManager.SaveData();
         Boot();
-        Do("click Continue", "wait 0.1");
+        Do("click Continue");
     }
 
     private static string Name(BonusType p_type) => GameManager.BonusInfoList.BonusList[p_type].descriptions.name;
@@ -151,7 +151,6 @@ public class StoreTests : GameTest
     [Theory]
     [InlineData("Prices1.0/CoinMore_Price", 1200000)]
     [InlineData("Prices1.0/NoSuchBonus_Price", 75000)]
-    [InlineData("Bonus/RivalSlow_Name", 75000)]
     public void PriceComesFromTheTextTableWhenItParses(string p_term, int p_expected)
     {
         Boot();

@@ -28,11 +28,11 @@ namespace UnityEngine.SceneManagement
             s_scenes[sceneName] = build;
         }
 
-        internal static void LoadPendingScene()
+        internal static bool LoadPendingScene()
         {
             if (s_pendingScene == null)
             {
-                return;
+                return false;
             }
             string sceneName = s_pendingScene;
             s_pendingScene = null;
@@ -44,6 +44,7 @@ namespace UnityEngine.SceneManagement
                 }
             }
             Engine.Build(s_scenes[sceneName]);
+            return true;
         }
 
         internal static void Reset()

@@ -331,8 +331,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Physics, then Start and Update, then coroutines, then the end of the frame and the
-        /// destroys that are due.
+        /// Physics, then Start and Update, then coroutines, then the end of the frame, the destroys
+        /// that are due and a scene asked for, which starts before it is shown.
         /// </summary>
         internal static void Frame(float step)
         {
@@ -341,15 +341,7 @@ namespace UnityEngine
             Input.BeginFrame();
             Physics2D.Step(Time.deltaTime);
 
-            List<MonoBehaviour> behaviours = FindAll<MonoBehaviour>();
-            foreach (MonoBehaviour behaviour in behaviours)
-            {
-                if (!behaviour.m_started && behaviour.isActiveAndEnabled)
-                {
-                    behaviour.m_started = true;
-                    Send(behaviour, "Start");
-                }
-            }
+            List<MonoBehaviour> behaviours = StartNew();
             foreach (MonoBehaviour behaviour in behaviours)
             {
                 if (behaviour.m_started && behaviour.isActiveAndEnabled)
@@ -368,7 +360,36 @@ namespace UnityEngine
                     DestroyNow(entry.Key);
                 }
             }
-            SceneManagement.SceneManager.LoadPendingScene();
+            if (SceneManagement.SceneManager.LoadPendingScene())
+            {
+                StartNew();
+            }
+        }
+
+        /// <summary>
+        /// Starts every active behaviour not yet started, again and again until those that the
+        /// starts made have started too; returns all behaviours.
+        /// </summary>
+        private static List<MonoBehaviour> StartNew()
+        {
+            List<MonoBehaviour> behaviours;
+            bool started;
+            do
+            {
+                started = false;
+                behaviours = FindAll<MonoBehaviour>();
+                foreach (MonoBehaviour behaviour in behaviours)
+                {
+                    if (!behaviour.m_started && behaviour.isActiveAndEnabled)
+                    {
+                        behaviour.m_started = true;
+                        started = true;
+                        Send(behaviour, "Start");
+                    }
+                }
+            }
+            while (started);
+            return behaviours;
         }
 
         internal static void ScheduleDestroy(Object obj, float delay)

@@ -73,7 +73,8 @@ namespace UnityEngine
             PlayerPrefs.Reload();
             I2.Loc.LocalizationManager.Reset();
             PlayFab.PlayFabClientAPI.ResetSession();
-            string[] size = (Environment.GetEnvironmentVariable("SCREEN_SIZE") ?? "1080x1920").Split('x');
+            string setting = Environment.GetEnvironmentVariable("SCREEN_SIZE");
+            string[] size = (string.IsNullOrEmpty(setting) ? "1080x1920" : setting).Split('x');
             Screen.width = int.Parse(size[0]);
             Screen.height = int.Parse(size[1]);
         }
