@@ -74,6 +74,7 @@ public class IntroTests : GameTest
             UseDevice("device-" + i);
             PlayerPrefs.SetString(Keys.BEST_LIFE, JsonUtility.ToJson(new LifeStats { FinalCash = i * 100, ObjectList = new List<BonusType> { BonusType.CoinBig, BonusType.GPJump } }));
             Boot();
+            // The top account has no name: its row shows an empty name.
             if (i < 17)
             {
                 Analytics.Instance.SetValue(Keys.USERNAME, "Player " + i);
