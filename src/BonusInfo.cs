@@ -150,7 +150,7 @@ public class Transhumanism : Bonus
 
     public override void applyEffect()
     {
-        Analytics.Instance.AddValue(Keys.NB_OF_NIGHTSHIFT_BOUGHT, 1);
+        Analytics.Instance.AddValue(Keys.NB_OF_TRANSHUMANISM_BOUGHT, 1);
         // Raises lifeDuration by 10. SalarySummary compares this value with currentAge to decide
         // when only Finish is offered.
         GameManager.PlayerInfo.lifeDuration += 10;

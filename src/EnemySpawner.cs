@@ -31,7 +31,6 @@ public class EnemySpawner : MonoBehaviour
 
             EnemyController enemy = PoolingService.Instance.EnemyPool.Spawn(spawnPosition.position, Quaternion.identity);
             enemy.Reset();
-            enemy.gameObject.SetActive(true);
             // A reused rival is already listed.
             if (!enemies.Contains(enemy))
             {

@@ -23,6 +23,7 @@ public static class Keys
     public static string NB_OF_RIVALMORE_BOUGHT = "NB_OF_SILICON_VALLEY_BOUGHT";
     public static string NB_OF_RIVALSLOW_BOUGHT = "NB_OF_DEMOTIVATOR_BOUGHT";
     public static string NB_OF_NIGHTSHIFT_BOUGHT = "NB_OF_NIGHTSHIFT_BOUGHT";
+    public static string NB_OF_TRANSHUMANISM_BOUGHT = "NB_OF_TRANSHUMANISM_BOUGHT";
     public static string NB_OF_RIVALSTRONGER_BOUGHT = "NB_OF_RIVALSTRONGER_BOUGHT";
     public static string NB_OF_RIVALWALLET_BOUGHT = "NB_OF_RIVALWALLET_BOUGHT";
     public static string NB_OF_SKIPPED_DAY = "NUMBER_OF_SKIPPED_DAY";

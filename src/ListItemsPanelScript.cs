@@ -15,9 +15,9 @@ public class ListItemsPanelScript : MonoBehaviour {
 	void Start()
 	{
         PopulateScroll();
-        // Three items per row, 150 units per row, plus 60. For example, 7 shop items give 3 rows
-        // and a height of 510. Blank fillers are not ShopItems, so they are not counted.
-        float height = 150f * Mathf.Ceil(gameObject.GetComponentsInChildren<ShopItem>().Length/3f) + 60;
+        // Three items per row, 150 units per row, plus 60. Blank fillers count too, so 7 children
+        // give 3 rows and a height of 510.
+        float height = 150f * Mathf.Ceil(transform.childCount/3f) + 60;
         GetComponent<RectTransform>().sizeDelta = new Vector2(405, height);
         m_isInit = true;
         updateButtons();

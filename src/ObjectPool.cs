@@ -43,6 +43,7 @@ public class ObjectPool<TPooledObject> where TPooledObject : MonoBehaviour
         {
             int index = m_availableObjects[m_availableObjects.Count - 1];
             m_availableObjects.RemoveAt(m_availableObjects.Count - 1);
+            p_object[index].gameObject.SetActive(true);
             return p_object[index];
         }
 

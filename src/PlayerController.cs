@@ -398,7 +398,7 @@ public class PlayerController : MonoBehaviour
             Touch touch = Input.GetTouch(0);
             // Handle finger movements based on touch phase.
             if(touch.phase == TouchPhase.Began){
-                if (!hasEnded && EventSystem.current.IsPointerOverGameObject(touch.fingerId))
+                if (hasEnded && EventSystem.current.IsPointerOverGameObject(touch.fingerId))
                 {
                     return;
                 }

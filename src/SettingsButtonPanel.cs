@@ -13,6 +13,7 @@ public class SettingsButtonPanel : MonoBehaviour
     {
         if (!LoginService.Instance.IsLoggedIn)
         {
+            LoginService.Instance.OnLoginResponse -= OnLogin;
             LoginService.Instance.OnLoginResponse += OnLogin;
         }
 

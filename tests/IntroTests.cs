@@ -60,6 +60,13 @@ public class IntroTests : GameTest
         Environment.SetEnvironmentVariable("PLAYFAB_OFFLINE", "1");
         Boot();
         Assert.Null(Find<Button>("Leaderboard"));
+        GameObject settings = Find<SettingsButtonPanel>("Settings").gameObject;
+        settings.SetActive(false);
+        settings.SetActive(true);
+        settings.SetActive(false);
+        settings.SetActive(true);
+        Delegate handlers = (Delegate)typeof(LoginService).GetField("OnLoginResponse", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(LoginService.Instance);
+        Assert.Single(handlers.GetInvocationList(), p_handler => p_handler.Target is SettingsButtonPanel);
         Environment.SetEnvironmentVariable("PLAYFAB_OFFLINE", null);
         LoginService.Instance.Login();
         Do("wait 0.1");

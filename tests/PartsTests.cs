@@ -70,6 +70,7 @@ public class PartsTests : GameTest
         ObjectPool<EnemyController> pool = PoolingService.Instance.EnemyPool;
         EnemyController[] prewarmed = Enumerable.Range(0, 4).Select(i => pool.Spawn()).ToArray();
         Assert.Equal(4, prewarmed.Distinct().Count());
+        Assert.All(prewarmed, p_enemy => Assert.True(p_enemy.gameObject.activeSelf));
         EnemyController created = pool.Spawn();
         Assert.DoesNotContain(created, prewarmed);
         Assert.Equal(5, PoolingService.Instance.GetComponentsInChildren<EnemyController>(true).Length);

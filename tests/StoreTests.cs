@@ -129,6 +129,8 @@ public class StoreTests : GameTest
         Assert.Equal("RivalSlow RivalHat RivalMore RivalStronger - - "
             + "SleeplessNight GPSpeed GPJump RivalWallet GPJetpack Transhumanism "
             + "CoinRiverBigger CoinBig CoinRiverBlue CoinRain CoinMore -", order);
+        // Six rows, blanks included.
+        Assert.Equal(960f, list.GetComponent<RectTransform>().sizeDelta.y);
     }
 
     [Fact]
