@@ -195,20 +195,19 @@ public class EnemyController : MonoBehaviour
         }
 
         // When this enemy lands on the player, it bounces up by jumpHeight plus bounceForce[0].
-        if (coll.gameObject.tag == "Player" && IsPlayerAboveEnemy(coll.gameObject, maxAngleToJump))
+        if (coll.gameObject.tag == "Player" && IsEnemyAbovePlayer(coll.gameObject, maxAngleToJump))
         {
             jumpChained++;
             m_rigidBody.velocity = new Vector3(0f, GameManager.EnemyStats.jumpHeight + GameManager.EnemyStats.bounceForce[0], 0f);
         }
     }
 
-    // Renvoie vrai si le player est au dessus et à moins de Theta degré du joueur
-    bool IsPlayerAboveEnemy(GameObject enemy, float Theta)
+    bool IsEnemyAbovePlayer(GameObject player, float Theta)
     {
         // Measured from the other object: true when this enemy lies within Theta degrees of that
         // object's up axis.
-        Vector3 directionBetween = gameObject.transform.position - enemy.transform.position;
-        float angle = Vector3.Angle(enemy.transform.up, directionBetween);
+        Vector3 directionBetween = gameObject.transform.position - player.transform.position;
+        float angle = Vector3.Angle(player.transform.up, directionBetween);
 
         if (angle <= Theta)
         {

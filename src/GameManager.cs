@@ -46,13 +46,13 @@ public static class GameManager
         string jsonPlayerInfo = JsonUtility.ToJson(PlayerInfo);
         string jsonPlayerStats = JsonUtility.ToJson(PlayerStats);
         string jsonEnemyStats = JsonUtility.ToJson(EnemyStats);
-        string jsonCoinStatsq = JsonUtility.ToJson(CoinStats);
+        string jsonCoinStats = JsonUtility.ToJson(CoinStats);
 
         PlayerPrefs.SetString("jsonBonusInfoList", jsonBonusInfoList);
         PlayerPrefs.SetString("jsonPlayerInfo", jsonPlayerInfo);
         PlayerPrefs.SetString("jsonPlayerStats", jsonPlayerStats);
         PlayerPrefs.SetString("jsonEnemyStats", jsonEnemyStats);
-        PlayerPrefs.SetString("jsonCoinStats", jsonCoinStatsq);
+        PlayerPrefs.SetString("jsonCoinStats", jsonCoinStats);
         PlayerPrefs.SetInt("SavedGame", 1);
     }
 
@@ -66,13 +66,13 @@ public static class GameManager
         string jsonPlayerInfo = PlayerPrefs.GetString("jsonPlayerInfo");
         string jsonPlayerStats = PlayerPrefs.GetString("jsonPlayerStats");
         string jsonEnemyStats = PlayerPrefs.GetString("jsonEnemyStats");
-        string jsonCoinStatsq = PlayerPrefs.GetString("jsonCoinStats");
+        string jsonCoinStats = PlayerPrefs.GetString("jsonCoinStats");
 
         BonusInfoList = JsonUtility.FromJson<BonusInfoList>(jsonBonusInfoList);
         PlayerInfo = JsonUtility.FromJson<PlayerInfo>(jsonPlayerInfo);
         PlayerStats = JsonUtility.FromJson<PlayerStats>(jsonPlayerStats);
         EnemyStats = JsonUtility.FromJson<EnemyStats>(jsonEnemyStats);
-        CoinStats = JsonUtility.FromJson<CoinStats>(jsonCoinStatsq);
+        CoinStats = JsonUtility.FromJson<CoinStats>(jsonCoinStats);
     }
 
     /// <summary>

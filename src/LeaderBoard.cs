@@ -118,13 +118,13 @@ public class LeaderBoard : MonoBehaviour
 
     void GetLeaderboard()
     {
-        var steve = new GetLeaderboardRequest
+        var request = new GetLeaderboardRequest
         {
             StatisticName = Keys.BEST_SCORE,
             MaxResultsCount = 15,
             StartPosition = 0
         };
-        PlayFabClientAPI.GetLeaderboard(steve, OnLeaderboardSuccess, OnLeaderBoardError);
+        PlayFabClientAPI.GetLeaderboard(request, OnLeaderboardSuccess, OnLeaderBoardError);
     }
 
     private void OnLeaderboardSuccess(GetLeaderboardResult p_result)

@@ -50,10 +50,10 @@ public class ListItemsPanelScript : MonoBehaviour {
         {
             if(i < p_bonuses.Count)
             {
-                ShopItem go = Instantiate(BonusPrefab, transform);
-                go.ListItemsPanelScript = this;
-                go.name = p_bonuses[i].descriptions.name;
-                go.bonusType = p_bonuses[i].BonusType;
+                ShopItem item = Instantiate(BonusPrefab, transform);
+                item.ListItemsPanelScript = this;
+                item.name = p_bonuses[i].descriptions.name;
+                item.bonusType = p_bonuses[i].BonusType;
             }
             else
             {

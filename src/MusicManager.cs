@@ -71,14 +71,14 @@ public class MusicManager : MonoBehaviour
     /// The old target becomes the set to fade out. Asking again for the current scene clears the
     /// fade-out set and restarts the fade-in.
     /// </summary>
-    public void PlayMusic(SceneName m_sceneMode)
+    public void PlayMusic(SceneName p_sceneMode)
     {
         // m_currentSceneMode starts at the default enum value, so the first request for that value
         // takes the else path.
-        if (m_currentSceneMode != m_sceneMode)
+        if (m_currentSceneMode != p_sceneMode)
         {
             m_currentAudioSources = m_targetAudioSources;
-            m_currentSceneMode = m_sceneMode;
+            m_currentSceneMode = p_sceneMode;
         }
         else
         {
@@ -86,7 +86,7 @@ public class MusicManager : MonoBehaviour
         }
 
         m_currentLerpTime = 0;
-        switch (m_sceneMode)
+        switch (p_sceneMode)
         {
             // None falls back to the intro music.
             case SceneName.None:

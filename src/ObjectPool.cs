@@ -7,7 +7,7 @@ public class ObjectPool<TPooledObject> where TPooledObject : MonoBehaviour
     private TPooledObject m_prefab;
 
     private List<int> m_availableObjects = new List<int>();
-    private Dictionary<int, TPooledObject> p_object = new Dictionary<int, TPooledObject>();
+    private Dictionary<int, TPooledObject> m_objects = new Dictionary<int, TPooledObject>();
 
     public ObjectPool(TPooledObject p_prefab, Transform p_parent = null)
     {
@@ -43,29 +43,29 @@ public class ObjectPool<TPooledObject> where TPooledObject : MonoBehaviour
         {
             int index = m_availableObjects[m_availableObjects.Count - 1];
             m_availableObjects.RemoveAt(m_availableObjects.Count - 1);
-            p_object[index].gameObject.SetActive(true);
-            return p_object[index];
+            m_objects[index].gameObject.SetActive(true);
+            return m_objects[index];
         }
 
-        TPooledObject o_newObject = UnityEngine.Object.Instantiate(m_prefab);
-        p_object.Add(o_newObject.GetInstanceID(), o_newObject);
-        o_newObject.transform.SetParent(m_parent);
-        return o_newObject;
+        TPooledObject newObject = UnityEngine.Object.Instantiate(m_prefab);
+        m_objects.Add(newObject.GetInstanceID(), newObject);
+        newObject.transform.SetParent(m_parent);
+        return newObject;
     }
 
     public void Despawn(TPooledObject p_ref)
     {
         int index = p_ref.GetInstanceID();
-        if (p_object.ContainsKey(index) && !m_availableObjects.Contains(index))
+        if (m_objects.ContainsKey(index) && !m_availableObjects.Contains(index))
         {
-            p_object[index].gameObject.SetActive(false);
+            m_objects[index].gameObject.SetActive(false);
             m_availableObjects.Add(index);
         }
     }
 
     public void DespawnAll()
     {
-        foreach (KeyValuePair<int, TPooledObject> pair in p_object)
+        foreach (KeyValuePair<int, TPooledObject> pair in m_objects)
         {
             Despawn(pair.Value);
         }
@@ -75,11 +75,11 @@ public class ObjectPool<TPooledObject> where TPooledObject : MonoBehaviour
     {
         for (int i = 0; i < p_prewarmCount; ++i)
         {
-            TPooledObject o_newObject = UnityEngine.Object.Instantiate(m_prefab);
-            p_object.Add(o_newObject.GetInstanceID(), o_newObject);
-            p_object[o_newObject.GetInstanceID()].gameObject.SetActive(false);
-            o_newObject.transform.SetParent(m_parent);
-            m_availableObjects.Add(o_newObject.GetInstanceID());
+            TPooledObject newObject = UnityEngine.Object.Instantiate(m_prefab);
+            m_objects.Add(newObject.GetInstanceID(), newObject);
+            m_objects[newObject.GetInstanceID()].gameObject.SetActive(false);
+            newObject.transform.SetParent(m_parent);
+            m_availableObjects.Add(newObject.GetInstanceID());
         }
     }
 }

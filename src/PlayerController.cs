@@ -179,17 +179,17 @@ public class PlayerController : MonoBehaviour
         }
         if(coll.gameObject.tag == "Enemy"){
 
-            EnemyController go = coll.gameObject.GetComponent<EnemyController>();     
-            if (this.transform.position.x > go.transform.position.x && followingDirection == -1 && go.followingDirection == 1){
+            EnemyController enemy = coll.gameObject.GetComponent<EnemyController>();     
+            if (this.transform.position.x > enemy.transform.position.x && followingDirection == -1 && enemy.followingDirection == 1){
                 followingDirection = 1;
-                go.followingDirection = -1;
+                enemy.followingDirection = -1;
             }
-            else if(this.transform.position.x < go.transform.position.x && followingDirection == 1 && go.followingDirection == -1){
-                go.followingDirection = 1;
+            else if(this.transform.position.x < enemy.transform.position.x && followingDirection == 1 && enemy.followingDirection == -1){
+                enemy.followingDirection = 1;
                 followingDirection = -1;
             }
-            else if(this.transform.position.x == go.transform.position.x){
-                go.followingDirection = 1;
+            else if(this.transform.position.x == enemy.transform.position.x){
+                enemy.followingDirection = 1;
                 followingDirection = -1;
             }
         }
@@ -291,9 +291,9 @@ public class PlayerController : MonoBehaviour
     {
         // Offset from enemy to player, compared against the enemy's up axis, so a stomp still
         // counts when the enemy is rotated.
-        Vector3 playerPosition = base.gameObject.transform.position - enemy.transform.position;
-        float angleFromEnemyAirAndPlayerPosition = Vector3.Angle(enemy.transform.up, playerPosition);
-        return angleFromEnemyAirAndPlayerPosition <= Theta;
+        Vector3 enemyToPlayer = gameObject.transform.position - enemy.transform.position;
+        float angleFromEnemyUp = Vector3.Angle(enemy.transform.up, enemyToPlayer);
+        return angleFromEnemyUp <= Theta;
 
     }
 

@@ -45,10 +45,10 @@ public class SpecialCoinSpawner : MonoBehaviour
         
         specialSpawnTimes.Sort();
         rainWaves = GameManager.CoinStats.specialCoinRainWaves;
-        StartCoroutine(raindDrop());
+        StartCoroutine(rainDrop());
     }
 
-    System.Collections.IEnumerator raindDrop()
+    System.Collections.IEnumerator rainDrop()
     {
         // rainWaves drops by one each wave, so a fractional value rounds up: 2.5 gives three
         // waves.

@@ -106,10 +106,10 @@ public class displayScore : MonoBehaviour
 
         //Spawn the falling item as follow
         GameObject temp = (GameObject)Instantiate(FallingItemUI, spawnPos, spawnRotation, m_canvas);
-        RectTransform transform = temp.transform as RectTransform;
+        RectTransform rectTransform = temp.transform as RectTransform;
         temp.GetComponent<Image>().sprite = bonus.sprite;
 
-        transform.localPosition = spawnPos;
+        rectTransform.localPosition = spawnPos;
 
         // Random.Range(0, 2) yields 0 or 1, so the item is sent left or right with equal chance.
         temp.GetComponent<Rigidbody2D>().velocity = new Vector2(Random.Range(0, 2) >= 1 ? -100 : 100, 200);
