@@ -125,7 +125,6 @@ public class ActionSceneLauncher : MonoBehaviour
         {
             Days.gameObject.SetActive(true);
             Days.text = m_lastDayOfyourLife;
-            Days.gameObject.SetActive(true);
         }
         else
         {

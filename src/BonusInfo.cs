@@ -61,8 +61,7 @@ public abstract class Bonus {
                 var priceFromOnline = LocalizationManager.GetTranslation(descriptions.price);
                 try
                 {
-                    int price = int.Parse(priceFromOnline);
-                    embedded_price = price;
+                    embedded_price = int.Parse(priceFromOnline);
                 }
                 catch (Exception)
                 {

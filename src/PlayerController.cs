@@ -90,9 +90,9 @@ public class PlayerController : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // Default 1 is used when no mode has been saved; the value is cast straight to ControlMode
-        // without a range check.
-        currentMode = (ControlMode)PlayerPrefs.GetInt("ControlMode", 1);
+        // Two-button mode is used when no mode has been saved; the value is cast straight to
+        // ControlMode without a range check.
+        currentMode = (ControlMode)PlayerPrefs.GetInt("ControlMode", (int)ControlMode.TwoButtonGame);
         TwoButtonVisual.SetActive(currentMode == ControlMode.TwoButtonGame);
         cameraToShake = Camera.main;
 		// The day's end is fixed here from levelDuration; Update ends the day once Time.time
@@ -324,8 +324,7 @@ public class PlayerController : MonoBehaviour
         }
         else
         {
-            Vector3 pos = new Vector3(0,0,-10f);
-            cameraToShake.transform.localPosition = pos;
+            cameraToShake.transform.localPosition = new Vector3(0,0,-10f);
             screenShakeLength = 0f;
 
         }

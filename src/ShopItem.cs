@@ -58,7 +58,6 @@ public class ShopItem : BonusInfo
         {
             ItemPicture.color = new Color(1.0f, 1.0f, 1.0f, 0.3f);
             ItemPrice.gameObject.SetActive(false);
-            ItemPrice.gameObject.SetActive(false);
             ItemChecked.gameObject.SetActive(true);
         }
         else

@@ -16,8 +16,7 @@ public class TimeAndCashPanelScript : MonoBehaviour
 
     void Start()
     {
-        AudioSource[] audios = GetComponents<AudioSource>();
-        clickSound = audios[0];
+        clickSound = GetComponents<AudioSource>()[0];
 
         SetBankAccountValue(GameManager.PlayerInfo.currentCash);
         dailySalaryTextGui.text = GameManager.PlayerInfo.currentSalary.ToString("N0");

@@ -82,7 +82,7 @@ public class displayScore : MonoBehaviour
         Quaternion spawnRotation = Quaternion.identity;
 
         //Spawn the falling item as follow
-        GameObject temp = (GameObject)Instantiate(FallingItem, spawnPos, spawnRotation);
+        GameObject temp = Instantiate(FallingItem, spawnPos, spawnRotation);
         temp.GetComponent<SpriteRenderer>().sprite = bonus.sprite;
 
         GameManager.PlayerInfo.currentCash += bonus.Price;
@@ -105,7 +105,7 @@ public class displayScore : MonoBehaviour
         Quaternion spawnRotation = Quaternion.identity;
 
         //Spawn the falling item as follow
-        GameObject temp = (GameObject)Instantiate(FallingItemUI, spawnPos, spawnRotation, m_canvas);
+        GameObject temp = Instantiate(FallingItemUI, spawnPos, spawnRotation, m_canvas);
         RectTransform rectTransform = temp.transform as RectTransform;
         temp.GetComponent<Image>().sprite = bonus.sprite;
 
